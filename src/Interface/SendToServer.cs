@@ -39,7 +39,7 @@ namespace GalaxyMaster.Interface
 			base_ptr=ptr;
 			
 			// A null result here throws on the label line below.
-			planets=base_ptr.GetPlanetsToSend();
+			planets=(Planet[])base_ptr.GetPlanetsToSend();
 			
 			// setting up the form
 			InitializeComponent();
