@@ -139,7 +139,6 @@ namespace GalaxyMaster
 			this.button1.Name = "button1";
 			this.button1.TabIndex = 5;
 			this.button1.Text = "OK";
-			this.button1.DialogResult = System.Windows.Forms.DialogResult.OK;
 			this.button1.Click += new System.EventHandler(this.button1_Click);
 			// 
 			// numeric_maxspy
@@ -237,8 +236,8 @@ namespace GalaxyMaster
 				opt.AutoSave = auto_save.Checked;
 				opt.LastFile = last_filename.Text;
 				opt.MaxSpyReports = (int)numeric_maxspy.Value;
-				// A parse failure lands in the catch, which resets the start to 1:1:1 and returns
-				// without closing, so the user can correct the text.
+				// A parse failure lands in the catch, which resets the start to 1:1:1 and keeps the
+				// dialog open, so the user can correct the text.
 				opt.StartingCords = StringReportProcessor.StringToCords(textBox_HomePlanet.Text);
 			}
 			catch(Exception ex)
@@ -247,6 +246,7 @@ namespace GalaxyMaster
 				opt.StartingCords = new Coordinates(1,1,1);
 				return;
 			}
+			this.DialogResult = DialogResult.OK;
 			Close();
 		}
 

@@ -3,9 +3,11 @@ using System.Drawing;
 using System.ComponentModel;
 using System.IO;
 using System.Windows.Forms;
+using System.Reflection;
 using System.Xml.Serialization;
 
 using GalaxyMaster.GalaxyBaseKernel;
+using GalaxyMaster.Interface;
 using GalaxyMaster.Languages;
 using GalaxyMaster.Languages.Kernel;
 using GalaxyMaster.Languages.Interface;
@@ -63,6 +65,8 @@ namespace GalaxyMaster
 		private Coordinates shown_cords;
 		// the clipboard text the monitor saw last
 		private string last_clipboard;
+		// the options are kept in this file beside the program
+		private static string options_file = Path.Combine(Application.StartupPath, "Options.xml");
 
 		public MainForm()
 		{
@@ -71,7 +75,12 @@ namespace GalaxyMaster
 			//
 			InitializeComponent();
 
+			LoadOptions();
 			ApplyOptions();
+			if(options.LoadAtStartup && options.LastFile != "")
+			{
+				LoadBase(options.LastFile);
+			}
 			ShowPosition(options.StartingCords);
 		}
 
@@ -161,26 +170,31 @@ namespace GalaxyMaster
 			// 
 			this.menuFileLoad.Index = 0;
 			this.menuFileLoad.Text = MainMenuGUI.MenuFileLoad;
+			this.menuFileLoad.Click += new System.EventHandler(this.menuFileLoad_Click);
 			// 
 			// menuFileNewBase
 			// 
 			this.menuFileNewBase.Index = 1;
 			this.menuFileNewBase.Text = MainMenuGUI.MenuFileNewBase;
+			this.menuFileNewBase.Click += new System.EventHandler(this.menuFileNewBase_Click);
 			// 
 			// menuFileSave
 			// 
 			this.menuFileSave.Index = 2;
 			this.menuFileSave.Text = MainMenuGUI.MenuFileSave;
+			this.menuFileSave.Click += new System.EventHandler(this.menuFileSave_Click);
 			// 
 			// menuFileSaveAs
 			// 
 			this.menuFileSaveAs.Index = 3;
 			this.menuFileSaveAs.Text = MainMenuGUI.MenuFileSaveAs;
+			this.menuFileSaveAs.Click += new System.EventHandler(this.menuFileSaveAs_Click);
 			// 
 			// menuFileExit
 			// 
 			this.menuFileExit.Index = 4;
 			this.menuFileExit.Text = MainMenuGUI.MenuFileExit;
+			this.menuFileExit.Click += new System.EventHandler(this.menuFileExit_Click);
 			// 
 			// menuGalaxy
 			// 
@@ -201,11 +215,13 @@ namespace GalaxyMaster
 			// 
 			this.menuGalaxySearch.Index = 1;
 			this.menuGalaxySearch.Text = MainMenuGUI.MenuGalaxySearch;
+			this.menuGalaxySearch.Click += new System.EventHandler(this.menuGalaxySearch_Click);
 			// 
 			// menuGalaxyCleanBase
 			// 
 			this.menuGalaxyCleanBase.Index = 2;
 			this.menuGalaxyCleanBase.Text = MainMenuGUI.MenuGalaxyCleanBase;
+			this.menuGalaxyCleanBase.Click += new System.EventHandler(this.menuGalaxyCleanBase_Click);
 			// 
 			// menuSettings
 			// 
@@ -218,6 +234,7 @@ namespace GalaxyMaster
 			// 
 			this.menuSettingsOptions.Index = 0;
 			this.menuSettingsOptions.Text = MainMenuGUI.MenuSettingsOptions;
+			this.menuSettingsOptions.Click += new System.EventHandler(this.menuSettingsOptions_Click);
 			// 
 			// menuHelp
 			// 
@@ -230,6 +247,7 @@ namespace GalaxyMaster
 			// 
 			this.menuHelpAbout.Index = 0;
 			this.menuHelpAbout.Text = MainMenuGUI.MenuHelpAbout;
+			this.menuHelpAbout.Click += new System.EventHandler(this.menuHelpAbout_Click);
 			// 
 			// numericGalaxy
 			// 
@@ -476,6 +494,7 @@ namespace GalaxyMaster
 			this.Menu = this.mainMenu;
 			this.Name = "MainForm";
 			this.Text = "GalaxyMaster";
+			this.Closing += new System.ComponentModel.CancelEventHandler(this.MainForm_Closing);
 			((System.ComponentModel.ISupportInitialize)(this.numericGalaxy)).EndInit();
 			((System.ComponentModel.ISupportInitialize)(this.numericSystem)).EndInit();
 			this.ResumeLayout(false);
@@ -494,6 +513,37 @@ namespace GalaxyMaster
 				return;
 			}
 			Application.Run(new MainForm());
+		}
+
+		private void LoadOptions()
+		{
+			try
+			{
+				using(FileStream fs = new FileStream(options_file, FileMode.Open))
+				{
+					options = (Options)new XmlSerializer(typeof(Options)).Deserialize(fs);
+				}
+			}
+			catch(Exception)
+			{
+				// no options file yet, or one that can't be read: the defaults stay
+				options = new Options();
+			}
+		}
+
+		private void SaveOptions()
+		{
+			try
+			{
+				using(FileStream fs = new FileStream(options_file, FileMode.Create))
+				{
+					new XmlSerializer(typeof(Options)).Serialize(fs, options);
+				}
+			}
+			catch(Exception)
+			{
+				// the program's folder is not writable: the options live until exit
+			}
 		}
 
 		private void ApplyOptions()
@@ -718,6 +768,177 @@ namespace GalaxyMaster
 				last_clipboard = text;
 				AddText(text);
 			}
+		}
+
+		//
+		// base files
+		//
+
+		/// <summary>
+		/// Asks whether an unsaved base is to be saved first; false when the user cancels.
+		/// </summary>
+		private bool AskToSave()
+		{
+			SaveNotes();
+			if(!galaxy_base.IsDirty)
+			{
+				return true;
+			}
+			DialogResult answer = MessageBox.Show(this, InfoMessages.BaseNotSaved, "GalaxyMaster", MessageBoxButtons.YesNoCancel, MessageBoxIcon.Question);
+			if(answer == DialogResult.Yes)
+			{
+				return SaveBase();
+			}
+			return answer == DialogResult.No;
+		}
+
+		private void LoadBase(string file)
+		{
+			if(galaxy_base.Load(file))
+			{
+				options.LastFile = file;
+				SaveOptions();
+				statusBar.Text = InfoMessages.BaseLoaded;
+				ShowSystem(SelectedPlace);
+			}
+		}
+
+		private bool SaveBaseTo(string file)
+		{
+			SaveNotes();
+			bool saved;
+			try
+			{
+				saved = galaxy_base.Save(file);
+			}
+			catch(Exception)
+			{
+				saved = false;
+			}
+			if(!saved)
+			{
+				statusBar.Text = ErrorMessages.BaseNotSaved;
+				return false;
+			}
+			options.LastFile = file;
+			SaveOptions();
+			statusBar.Text = InfoMessages.BaseSaved;
+			return true;
+		}
+
+		private bool SaveBaseAs()
+		{
+			SaveFileDialog dialog = new SaveFileDialog();
+			dialog.Filter = "Baza galaktyki (*.gmb)|*.gmb|Wszystkie pliki (*.*)|*.*";
+			if(dialog.ShowDialog(this) != DialogResult.OK)
+			{
+				return false;
+			}
+			return SaveBaseTo(dialog.FileName);
+		}
+
+		private bool SaveBase()
+		{
+			if(options.LastFile == "")
+			{
+				return SaveBaseAs();
+			}
+			return SaveBaseTo(options.LastFile);
+		}
+
+		private void menuFileNewBase_Click(object sender, System.EventArgs e)
+		{
+			if(AskToSave())
+			{
+				galaxy_base = new GalaxyBase();
+				// the new base has no file yet
+				options.LastFile = "";
+				statusBar.Text = InfoMessages.CreateBase;
+				ShowSystem(SelectedPlace);
+			}
+		}
+
+		private void menuFileLoad_Click(object sender, System.EventArgs e)
+		{
+			if(AskToSave())
+			{
+				OpenFileDialog dialog = new OpenFileDialog();
+				dialog.Filter = "Baza galaktyki (*.gmb)|*.gmb|Wszystkie pliki (*.*)|*.*";
+				if(dialog.ShowDialog(this) == DialogResult.OK)
+				{
+					LoadBase(dialog.FileName);
+				}
+			}
+		}
+
+		private void menuFileSave_Click(object sender, System.EventArgs e)
+		{
+			SaveBase();
+		}
+
+		private void menuFileSaveAs_Click(object sender, System.EventArgs e)
+		{
+			SaveBaseAs();
+		}
+
+		private void menuFileExit_Click(object sender, System.EventArgs e)
+		{
+			Close();
+		}
+
+		private void MainForm_Closing(object sender, System.ComponentModel.CancelEventArgs e)
+		{
+			if(options.AutoSave && options.LastFile != "")
+			{
+				SaveBaseTo(options.LastFile);
+			}
+			else if(!AskToSave())
+			{
+				e.Cancel = true;
+				return;
+			}
+			SaveOptions();
+		}
+
+		//
+		// the other menus
+		//
+
+		private void menuSettingsOptions_Click(object sender, System.EventArgs e)
+		{
+			AppSettingsForm dialog = new AppSettingsForm();
+			dialog.OptionsStatus = options;
+			if(dialog.ShowDialog(this) == DialogResult.OK)
+			{
+				options = dialog.OptionsStatus;
+				SaveOptions();
+				ApplyOptions();
+				ShowPosition(options.StartingCords);
+			}
+		}
+
+		private void menuGalaxySearch_Click(object sender, System.EventArgs e)
+		{
+			SearchForm dialog = new SearchForm();
+			dialog.BasePointer = galaxy_base;
+			if(dialog.ShowDialog(this) == DialogResult.OK)
+			{
+				ShowPosition(dialog.ClickedCords);
+			}
+		}
+
+		private void menuGalaxyCleanBase_Click(object sender, System.EventArgs e)
+		{
+			CleanForm dialog = new CleanForm();
+			dialog.base_ptr = galaxy_base;
+			dialog.ShowDialog(this);
+			ShowSystem(SelectedPlace);
+		}
+
+		private void menuHelpAbout_Click(object sender, System.EventArgs e)
+		{
+			AssemblyName name = Assembly.GetExecutingAssembly().GetName();
+			MessageBox.Show(this, name.Name + " " + name.Version.ToString(), MainMenuGUI.MenuHelpAbout, MessageBoxButtons.OK, MessageBoxIcon.Information);
 		}
 	}
 }
