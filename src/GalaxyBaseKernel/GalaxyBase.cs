@@ -63,8 +63,7 @@ namespace GalaxyMaster.GalaxyBaseKernel
 
 		/// <summary>
 		/// Removes the first report older than the given number of days and every report after it,
-		/// and returns how many went. Only one list is cleaned per call: if the planet list loses
-		/// anything, the moon list is left for a later call.
+		/// from the planet list and the moon list, and returns how many went from both.
 		/// </summary>
 		public int DeleteSpyReports(int days)
 		{
@@ -84,10 +83,10 @@ namespace GalaxyMaster.GalaxyBaseKernel
 					{
 						int index = sr_list.IndexOf(spy);
 						amount =sr_list.Count - index;
-						// The return right after RemoveRange is what keeps the foreach from
+						// The break right after RemoveRange is what keeps the foreach from
 						// failing on the modified list.
 						sr_list.RemoveRange( index , sr_list.Count - index);
-						return amount;
+						break;
 					}
 
 				}
@@ -104,7 +103,7 @@ namespace GalaxyMaster.GalaxyBaseKernel
 					if((int)difference.TotalDays > days)
 					{
 						int index = srm_list.IndexOf(spy);
-						amount =srm_list.Count - index;
+						amount+=srm_list.Count - index;
 						srm_list.RemoveRange( index , srm_list.Count - index);
 						return amount;
 					}
@@ -481,8 +480,7 @@ namespace GalaxyMaster.GalaxyBaseKernel
 								
 				//dodatkowe dwa warunki nakażą nam nadpisanie pola, w którym
 				//znajdowała się planeta z nowymi danymi
-				//dodatkowo exceptionków może pojawić się wiele...
-				if(plt.PlanetName == "Zniszczona planeta" && array[location].HasAsteroids)
+				if(plt.PlanetName == "Zniszczona planeta" && plt.HasAsteroids)
 				{
 					array[location].HasAsteroids = true;
 					array[location].PlanetName = "Zniszczona planeta";
@@ -608,9 +606,8 @@ namespace GalaxyMaster.GalaxyBaseKernel
 		public bool Load(string filename)
 		{
 
-			// The array is set to null first, so a failed load leaves the base empty and later
-			// lookups throw.
-			array = null;
+			// The array is replaced only when the whole file is read, so a failed load leaves the
+			// base as it was.
 			FileStream fs;
 			try
 			{
@@ -809,11 +806,10 @@ namespace GalaxyMaster.GalaxyBaseKernel
 				return true;
 			}
 
-			// Adding a moon report to an existing planet does not set dirty, so such a change
-			// alone is not seen by IsDirty.
 			if(array[location].AddMoonReport(spy,max_reports) )
 			{
 				array[location].HasMoon = true;
+				dirty=true;
 				return true;
 			}
 			return false;

@@ -6,12 +6,8 @@ using GalaxyMaster.Languages.Kernel;
 
 namespace GalaxyMaster.Tests
 {
-	public class KernelTests
+	public class KernelTests : Window
 	{
-		public KernelTests()
-		{
-			Texts.Load();
-		}
 
 		[Fact]
 		public void LanguageFileGivesThePageTexts()
@@ -56,6 +52,51 @@ namespace GalaxyMaster.Tests
 			Assert.Equal("Kolonia", loaded.GetPlanet(1, 2, 3).PlanetName);
 			Assert.Equal(1, loaded.GetPlanet(1, 2, 3).SpyReportMoonCount);
 			File.Delete(file);
+		}
+
+		[Fact]
+		public void DestroyedPlanetReplacesAPlaceholder()
+		{
+			GalaxyBase gb = new GalaxyBase();
+			gb.AddNotes("była tu kolonia", new Coordinates(1, 2, 2));
+			Assert.True(gb.AddGalaxyFromText(Texts.GalaxyView));
+			Planet p = gb.GetPlanet(1, 2, 2);
+			Assert.True(p.HasAsteroids);
+			Assert.Null(p.Owner);
+			Assert.Equal("była tu kolonia", p.Notes);
+		}
+
+		[Fact]
+		public void MoonReportOnAKnownPlanetMakesTheBaseDirty()
+		{
+			GalaxyBase gb = new GalaxyBase();
+			gb.AddGalaxyFromText(Texts.GalaxyView);
+			string file = Path.GetTempFileName();
+			gb.Save(file);
+			File.Delete(file);
+			int moon = Texts.TwoSpyReports.IndexOf("Surowce na Księżyc");
+			Assert.Equal(1, gb.AddSpyReportFromText(Texts.TwoSpyReports.Substring(moon), 5));
+			Assert.True(gb.IsDirty);
+		}
+
+		[Fact]
+		public void CleaningRemovesOldPlanetAndMoonReports()
+		{
+			GalaxyBase gb = new GalaxyBase();
+			gb.AddSpyReportFromText(Texts.TwoSpyReports.Replace("12-14", "01-01"), 5);
+			Assert.Equal(2, gb.CleanSpyReports(30));
+			Assert.Equal(0, gb.GetPlanet(1, 2, 3).SpyReportPlanetCount);
+			Assert.Equal(0, gb.GetPlanet(1, 2, 3).SpyReportMoonCount);
+		}
+
+		[Fact]
+		public void FailedLoadKeepsTheBase()
+		{
+			GalaxyBase gb = new GalaxyBase();
+			gb.AddSpyReportFromText(Texts.TwoSpyReports, 5);
+			WhenMessageBox(caption => {});
+			Assert.False(gb.Load(Path.Combine(Path.GetTempPath(), "brak.gmb")));
+			Assert.Equal("Kolonia", gb.GetPlanet(1, 2, 3).PlanetName);
 		}
 	}
 }
