@@ -32,6 +32,7 @@ namespace GalaxyMaster
 		private System.Windows.Forms.MenuItem menuGalaxyAddFromClipboard;
 		private System.Windows.Forms.MenuItem menuGalaxySearch;
 		private System.Windows.Forms.MenuItem menuGalaxyCleanBase;
+		private System.Windows.Forms.MenuItem menuGalaxySend;
 		private System.Windows.Forms.MenuItem menuSettings;
 		private System.Windows.Forms.MenuItem menuSettingsOptions;
 		private System.Windows.Forms.MenuItem menuHelp;
@@ -118,6 +119,7 @@ namespace GalaxyMaster
 			this.menuGalaxyAddFromClipboard = new System.Windows.Forms.MenuItem();
 			this.menuGalaxySearch = new System.Windows.Forms.MenuItem();
 			this.menuGalaxyCleanBase = new System.Windows.Forms.MenuItem();
+			this.menuGalaxySend = new System.Windows.Forms.MenuItem();
 			this.menuSettings = new System.Windows.Forms.MenuItem();
 			this.menuSettingsOptions = new System.Windows.Forms.MenuItem();
 			this.menuHelp = new System.Windows.Forms.MenuItem();
@@ -202,7 +204,8 @@ namespace GalaxyMaster
 			this.menuGalaxy.MenuItems.AddRange(new System.Windows.Forms.MenuItem[] {
 																					   this.menuGalaxyAddFromClipboard,
 																					   this.menuGalaxySearch,
-																					   this.menuGalaxyCleanBase});
+																					   this.menuGalaxyCleanBase,
+																					   this.menuGalaxySend});
 			this.menuGalaxy.Text = MainMenuGUI.MenuGalaxy;
 			// 
 			// menuGalaxyAddFromClipboard
@@ -222,6 +225,12 @@ namespace GalaxyMaster
 			this.menuGalaxyCleanBase.Index = 2;
 			this.menuGalaxyCleanBase.Text = MainMenuGUI.MenuGalaxyCleanBase;
 			this.menuGalaxyCleanBase.Click += new System.EventHandler(this.menuGalaxyCleanBase_Click);
+			// 
+			// menuGalaxySend
+			// 
+			this.menuGalaxySend.Index = 3;
+			this.menuGalaxySend.Text = "Wyślij na serwer...";
+			this.menuGalaxySend.Click += new System.EventHandler(this.menuGalaxySend_Click);
 			// 
 			// menuSettings
 			// 
@@ -933,6 +942,11 @@ namespace GalaxyMaster
 			dialog.base_ptr = galaxy_base;
 			dialog.ShowDialog(this);
 			ShowSystem(SelectedPlace);
+		}
+
+		private void menuGalaxySend_Click(object sender, System.EventArgs e)
+		{
+			new SendToServer(galaxy_base).ShowDialog(this);
 		}
 
 		private void menuHelpAbout_Click(object sender, System.EventArgs e)

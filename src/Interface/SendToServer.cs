@@ -1,5 +1,9 @@
 using System;
+using System.Collections;
+using System.Collections.Specialized;
+using System.Configuration;
 using System.Drawing;
+using System.Net;
 using System.Windows.Forms;
 
 using GalaxyMaster.Languages.Kernel;
@@ -32,6 +36,8 @@ namespace GalaxyMaster.Interface
 		
 		// to send 
 		private Planet[]	planets;
+		// the alliance server's address, from the program's config file
+		private string		server_url=ConfigurationManager.AppSettings["AllianceServer"];
 
 		public SendToServer(GalaxyBase ptr)
 		{
@@ -212,6 +218,71 @@ namespace GalaxyMaster.Interface
 
 		private void button_send_Click(object sender, System.EventArgs e)
 		{
+			if(textbox_login.Text=="")
+			{
+				textBoxLogger.AppendText("Podaj login!\r\n");
+				return;
+			}
+			progressBar.Maximum=planets.Length;
+			progressBar.Value=0;
+			textbox_sent_planets.Text="0";
+			int sent=0;
+			WebClient client=new WebClient();
+			foreach(Planet plt in planets)
+			{
+				NameValueCollection fields=new NameValueCollection();
+				fields.Add("login",textbox_login.Text);
+				fields.Add("password",textbox_pass.Text);
+				fields.Add("cords",plt.Cords.ToLeadingZeroString());
+				fields.Add("name",plt.PlanetName);
+				fields.Add("tag",plt.Owner==null ? "" : plt.Owner.PlayerAlly);
+				fields.Add("player",plt.Owner==null ? "" : plt.Owner.PlayerName);
+				fields.Add("moon",plt.HasMoon ? "1" : "0");
+				ArrayList reports=new ArrayList();
+				for(int i=0;i<plt.SpyReportPlanetCount;i++)
+					AddReport(fields,reports,plt.GetSpyReport(i),false);
+				for(int i=0;i<plt.SpyReportMoonCount;i++)
+					AddReport(fields,reports,plt.GetSpyReportMoon(i),true);
+				fields.Add("reports",reports.Count.ToString());
+				try
+				{
+					client.UploadValues(server_url,fields);
+				}
+				catch(WebException ex)
+				{
+					// refused or no answer: the rest is not sent
+					textBoxLogger.AppendText(plt.Cords.ToString()+": "+ex.Message+"\r\n");
+					return;
+				}
+				foreach(SpyReport spy in reports)
+				{
+					spy.sent=true;
+				}
+				sent++;
+				textbox_sent_planets.Text=sent.ToString();
+				progressBar.Value=sent;
+			}
+		}
+
+		/// <summary>
+		/// Adds an unsent report's fields, numbered in the order the reports are added.
+		/// </summary>
+		private void AddReport(NameValueCollection fields,ArrayList reports,SpyReport spy,bool moon)
+		{
+			if(spy.sent)
+			{
+				return;
+			}
+			string r="report"+reports.Count.ToString()+"_";
+			fields.Add(r+"moon",moon ? "1" : "0");
+			fields.Add(r+"date",spy.ScanDate.ToString("yyyy-MM-dd HH:mm:ss"));
+			fields.Add(r+"metal",spy.Minerals.Metal.ToString());
+			fields.Add(r+"crystal",spy.Minerals.Cristal.ToString());
+			fields.Add(r+"deuterium",spy.Minerals.Deuterium.ToString());
+			fields.Add(r+"energy",spy.Energy.ToString());
+			fields.Add(r+"level",spy.ScanLevel.ToString());
+			fields.Add(r+"data",spy.GetImplodedDataString());
+			reports.Add(spy);
 		}
 
 		private void button_cancel_Click(object sender, System.EventArgs e)
