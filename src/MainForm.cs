@@ -68,6 +68,8 @@ namespace GalaxyMaster
 		private string last_clipboard;
 		// the options are kept in this file beside the program
 		private static string options_file = Path.Combine(Application.StartupPath, "Options.xml");
+		// what the file dialogs offer
+		private const string base_files = "Baza galaktyki (*.gmb)|*.gmb|Wszystkie pliki (*.*)|*.*";
 
 		public MainForm()
 		{
@@ -611,7 +613,7 @@ namespace GalaxyMaster
 						else if(plt.Owner.IsInactive()) player_color = InterfaceColors.Inactive;
 					}
 				}
-				ListViewItem item = new ListViewItem(g + ":" + s + ":" + p);
+				ListViewItem item = new ListViewItem(new Coordinates(g, s, p).ToString());
 				item.UseItemStyleForSubItems = false;
 				item.SubItems.Add(name);
 				item.SubItems.Add(mark);
@@ -838,7 +840,7 @@ namespace GalaxyMaster
 		private bool SaveBaseAs()
 		{
 			SaveFileDialog dialog = new SaveFileDialog();
-			dialog.Filter = "Baza galaktyki (*.gmb)|*.gmb|Wszystkie pliki (*.*)|*.*";
+			dialog.Filter = base_files;
 			if(dialog.ShowDialog(this) != DialogResult.OK)
 			{
 				return false;
@@ -872,7 +874,7 @@ namespace GalaxyMaster
 			if(AskToSave())
 			{
 				OpenFileDialog dialog = new OpenFileDialog();
-				dialog.Filter = "Baza galaktyki (*.gmb)|*.gmb|Wszystkie pliki (*.*)|*.*";
+				dialog.Filter = base_files;
 				if(dialog.ShowDialog(this) == DialogResult.OK)
 				{
 					LoadBase(dialog.FileName);
