@@ -706,6 +706,8 @@ namespace GalaxyMaster
 			textBoxDetails.Text = text;
 			textBoxDetails.Modified = false;
 
+			// the values are the position's: the planet's newest report on every view but the moon's
+			if(spy == null && plt != null && !CheckBoxMoon.Checked && plt.SpyReportPlanetCount > 0) spy = plt.GetSpyReport(0);
 			if(spy == null) spy = new SpyReport();
 			LabelFleetValue.Text = MainFormGUI.LabelFleetValue + " " + ResourcesText(spy.CalculateFleets());
 			LabelDefenseValue.Text = MainFormGUI.LabelDefenseValue + " " + ResourcesText(spy.CalculateDefense());

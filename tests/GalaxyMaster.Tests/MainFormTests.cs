@@ -66,6 +66,9 @@ namespace GalaxyMaster.Tests
 			Assert.StartsWith("Surowce na Księżyc [1:2:3]", Details);
 			Assert.Equal(InterfaceColors.ControlBgColorChecked, Get<CheckBox>("CheckBoxMoon").BackColor);
 			Assert.False(Get<CheckBox>("CheckBoxPlanet").Checked);
+			// the values stay the planet's on the notes view
+			Click("CheckBoxNotes");
+			Assert.Equal(MainFormGUI.LabelFleetValue + " Metal 40000  Kryształ 20000  Deuter 0", Get<Label>("LabelFleetValue").Text);
 
 			Click("CheckBoxBattleReport");
 			Assert.Equal(InfoMessages.NoBattleReport, Details);
