@@ -330,7 +330,7 @@ namespace GalaxyMaster
 			this.listViewSystem.ForeColor = InterfaceColors.MainText;
 			this.listViewSystem.FullRowSelect = true;
 			this.listViewSystem.HeaderStyle = System.Windows.Forms.ColumnHeaderStyle.Nonclickable;
-			this.listViewSystem.HideSelection = false;
+			this.listViewSystem.HideSelection = true;
 			this.listViewSystem.Location = new System.Drawing.Point(8, 40);
 			this.listViewSystem.MultiSelect = false;
 			this.listViewSystem.Name = "listViewSystem";
@@ -636,6 +636,11 @@ namespace GalaxyMaster
 
 		private void listViewSystem_SelectedIndexChanged(object sender, System.EventArgs e)
 		{
+			// the selected row keeps a background of its own while the list has no focus
+			foreach(ListViewItem item in listViewSystem.Items)
+			{
+				foreach(ListViewItem.ListViewSubItem sub in item.SubItems) sub.BackColor = item.Selected ? InterfaceColors.ControlBgColor : InterfaceColors.MainFormBg;
+			}
 			ShowDetails();
 		}
 
