@@ -74,16 +74,19 @@ namespace GalaxyMaster.GalaxyBaseKernel
 
 
         /// <summary>
-        /// Compares amounts only; a null operand throws, and Equals turns that and a failed cast
-        /// into false.
+        /// Compares amounts only; null equals only null, and Equals turns a failed cast into false.
         /// </summary>
         public static bool operator == (Resources l, Resources r)
         {
+            if((object)l == null || (object)r == null)
+                return (object)l == (object)r;
             return (l.Metal == r.Metal && l.Cristal == r.Cristal && l.Deuterium == r.Deuterium);
         }
 
         public static bool operator != (Resources l, Resources r)
         {
+            if((object)l == null || (object)r == null)
+                return (object)l != (object)r;
             return (l.Metal != r.Metal || l.Cristal != r.Cristal || l.Deuterium != r.Deuterium);
         }
 

@@ -80,6 +80,16 @@ namespace GalaxyMaster.Tests
 		}
 
 		[Fact]
+		public void ResourcesCompareByAmountsAndWithNull()
+		{
+			Resources none = null;
+			Assert.True(none == null);
+			Assert.True(new Resources(1, 2, 3) != null);
+			Assert.False(new Resources(1, 2, 3).Equals(null));
+			Assert.True(new Resources(1, 2, 3) == new Resources(1, 2, 3));
+		}
+
+		[Fact]
 		public void CleaningRemovesOldPlanetAndMoonReports()
 		{
 			GalaxyBase gb = new GalaxyBase();
