@@ -582,8 +582,7 @@ namespace GalaxyMaster.GalaxyBaseKernel
 		{
 			
 			// FileMode.Create truncates an existing file before serializing, so a failed save
-			// leaves it damaged. Only SerializationException is caught; other errors leave the
-			// stream open.
+			// leaves it damaged.
 			FileStream fs = new FileStream(filename,FileMode.Create);
 			BinaryFormatter bf = new BinaryFormatter();
 			
@@ -591,7 +590,7 @@ namespace GalaxyMaster.GalaxyBaseKernel
 			{
 				bf.Serialize(fs,array);
 			}
-			catch(SerializationException e)
+			catch(Exception e)
 			{
 				System.Windows.Forms.MessageBox.Show("Failed to serialize. Reason: " + e.Message);
 				fs.Close();
@@ -626,7 +625,7 @@ namespace GalaxyMaster.GalaxyBaseKernel
 				bf.Binder = new GalaxyBaseBinder();
 				array = (Planet[])bf.Deserialize(fs);
 			}
-			catch(SerializationException e)
+			catch(Exception e)
 			{
 				System.Windows.Forms.MessageBox.Show("Failed to deserialize.\r\nReason: " + e.Message);
 				fs.Close();
