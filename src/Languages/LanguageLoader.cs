@@ -19,9 +19,10 @@ namespace GalaxyMaster.Languages
 		/// </summary>
 		public static bool LoadLanguage (string file_name)
 		{
+			XmlTextReader reader = null;
 			try
 			{
-				XmlTextReader reader = new XmlTextReader (file_name);
+				reader = new XmlTextReader (file_name);
 				// No external resolver is set, so the file cannot pull in outside entities or
 				// documents.
 				reader.XmlResolver = null;
@@ -185,7 +186,12 @@ namespace GalaxyMaster.Languages
 				Application.Exit();
 				return false;
 			}
-			// Reached only when every group was read; the reader is not closed on either path.
+			finally
+			{
+				if(reader != null)
+					reader.Close();
+			}
+			// Reached only when every group was read.
 			return true;
 		}
 	}
