@@ -533,6 +533,9 @@ namespace GalaxyMaster.GalaxyBaseKernel
                 text += spyrep[29].ToString() + "\t";
                 NewLine();
             }
+            if (pos_in_line == 1)
+                text += "\r\n";
+            pos_in_line = 0;
         }
         #endregion
 
@@ -546,9 +549,9 @@ namespace GalaxyMaster.GalaxyBaseKernel
         {
             InsertHeader(spy, cords, name);
             InsertResources(spy);
-            // The Insert* methods must run in this order. The fleet, defense and building sections
-            // close any half-filled line and reset pos_in_line, so the next section's first entry
-            // starts in the left column.
+            // The Insert* methods must run in this order. The fleet, defense, building and research
+            // sections close any half-filled line and reset pos_in_line, so the next section's first
+            // entry starts in the left column.
             if (spy.ScanLevel > 0)
                 InsertFleets(spy);
             if (spy.ScanLevel > 1)
