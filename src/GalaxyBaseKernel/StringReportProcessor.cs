@@ -81,12 +81,12 @@ namespace GalaxyMaster.GalaxyBaseKernel
 	{
 	  string txt="";
 	  int savepos = pos;
-	  int qqq=pos;
-	  for(;;qqq++)
+	  int mypos=pos;
+	  for(;;mypos++)
 	  {
-		if(text[qqq]>='0' && text[qqq]<='9')
+		if(text[mypos]>='0' && text[mypos]<='9')
 		{
-		  txt += text[qqq];
+		  txt += text[mypos];
 		}
 		else if(txt.Length>0)
 		  break;
@@ -98,7 +98,7 @@ namespace GalaxyMaster.GalaxyBaseKernel
 	  }
 	  else
 	  {
-		pos=qqq;
+		pos=mypos;
 		return Convert.ToInt32(txt);
 	  }
 	}
