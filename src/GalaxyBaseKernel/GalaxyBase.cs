@@ -74,10 +74,7 @@ namespace GalaxyMaster.GalaxyBaseKernel
 			{
 				foreach(SpyReport spy in sr_list)
 				{
-					System.DateTime date = DateTime.Now;
-					TimeSpan difference = new TimeSpan();
-
-					difference = date - spy.ScanDate;
+					TimeSpan difference = DateTime.Now - spy.ScanDate;
 					// TotalDays is truncated, so a report 3.9 days old counts as 3.
 					if((int)difference.TotalDays > days)
 					{
@@ -96,10 +93,7 @@ namespace GalaxyMaster.GalaxyBaseKernel
 			{
 				foreach(SpyReport spy in srm_list)
 				{
-					System.DateTime date = DateTime.Now;
-					TimeSpan difference = new TimeSpan();
-
-					difference = date - spy.ScanDate;
+					TimeSpan difference = DateTime.Now - spy.ScanDate;
 					if((int)difference.TotalDays > days)
 					{
 						int index = srm_list.IndexOf(spy);

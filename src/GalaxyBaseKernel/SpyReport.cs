@@ -151,7 +151,7 @@ namespace GalaxyMaster.GalaxyBaseKernel
 		public Resources Minerals
 		{
 			get { return res; }
-			set { res = (Resources)value; }
+			set { res = value; }
 		}
 		public long Energy
 		{

@@ -76,7 +76,7 @@ namespace GalaxyMaster.GalaxyBaseKernel
             text += GalaxyMaster.Languages.Kernel.OtherStrings.Cristal + ":" + "\t\t";
             // Cristal and Energy are the right-hand column, so no padding is needed before the
             // line break.
-            text += spyrep.Minerals.Cristal.ToString(); ;
+            text += spyrep.Minerals.Cristal.ToString();
             text += "\r\n";
             //Deuterium
             text += GalaxyMaster.Languages.Kernel.OtherStrings.Deuterium + ":" + "\t\t";

@@ -182,9 +182,7 @@ namespace GalaxyMaster.GalaxyBaseKernel
 			{
 				planet.HasAsteroids = true;
 				planet.PlanetName = "Zniszczona planeta";
-				int temp;
-				temp = text.IndexOf ("\n", pos);
-				pos = temp + 1;
+				pos = text.IndexOf ("\n", pos) + 1;
 				planet.GalaxyAddDate = System.DateTime.Now;
 				return planet;
 			}
@@ -194,8 +192,7 @@ namespace GalaxyMaster.GalaxyBaseKernel
 			planet.PlanetName = FindPlanetName ();
 			// The player name is read only when the planet name is not empty.
 			if (planet.PlanetName.Length > 0) planet.Owner.PlayerName = FindPlayerName();
-			int spos = text.IndexOf ("\n", pos);
-			pos = spos + 1;
+			pos = text.IndexOf ("\n", pos) + 1;
 			
 			planet.GalaxyAddDate = System.DateTime.Now;
 
