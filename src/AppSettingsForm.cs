@@ -67,7 +67,6 @@ namespace GalaxyMaster
 				auto_save.Checked = value.AutoSave;
 				clip_monitor.Checked = value.ClipMonitor;
 				load_at_startup.Checked = value.LoadAtStartup;
-				auto_save.Checked = value.AutoSave;
 				last_filename.Text = value.LastFile;
 				// The control accepts 1 to 1000, so a stored value outside that range makes this
 				// assignment throw.
@@ -233,7 +232,6 @@ namespace GalaxyMaster
 				opt.AutoSave = auto_save.Checked;
 				opt.LoadAtStartup = load_at_startup.Checked;
 				opt.ClipMonitor = clip_monitor.Checked;
-				opt.AutoSave = auto_save.Checked;
 				opt.LastFile = last_filename.Text;
 				opt.MaxSpyReports = (int)numeric_maxspy.Value;
 				// A parse failure lands in the catch, which resets the start to 1:1:1 and keeps the
