@@ -187,12 +187,12 @@ namespace GalaxyMaster
 	{
 	  clicked_cords = null;
 	  listView_results.Items.Clear();
-	  string Tag = textBox_TAG.Text;
+	  string tag = textBox_TAG.Text;
 	  for(int i = 1; i <= 9; i++)
 		for(int j = 1; j <= 499; j++)
 		  for(int k = 1; k <= 15; k++)
 		  {
-			if((base_ptr.GetPlanet(i,j,k)!=null) && base_ptr.GetPlanet(i,j,k).Owner!=null && (base_ptr.GetPlanet(i,j,k).Owner.PlayerAlly.ToLower()==Tag.ToLower()))
+			if((base_ptr.GetPlanet(i,j,k)!=null) && base_ptr.GetPlanet(i,j,k).Owner!=null && (base_ptr.GetPlanet(i,j,k).Owner.PlayerAlly.ToLower()==tag.ToLower()))
 			{  
 			  string [] item_props = new string[4];
 			  item_props[0] = base_ptr.GetPlanet(i,j,k).Cords.ToString();

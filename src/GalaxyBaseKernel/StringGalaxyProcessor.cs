@@ -23,21 +23,21 @@ namespace GalaxyMaster.GalaxyBaseKernel
 		private string GetStringAfterTab (int tab)
 		{
 			string retVal = "";
-			int rn = 0;
+			int tabs = 0;
 			int mypos = pos;
 			
 			while (true)
 			{
 				// Steps one character per pass and counts tabs until it has seen the requested
 				// number.
-				if (text [mypos] == '\t' && rn != tab)
+				if (text [mypos] == '\t' && tabs != tab)
 				{
-					rn++;
+					tabs++;
 					mypos++;
 				}
 				else
 					mypos++;
-				if (rn == tab)
+				if (tabs == tab)
 				{
 					if (text [mypos] == '\t')
 						break;
