@@ -142,7 +142,7 @@ namespace GalaxyMaster
 					// Empty, non-numeric or out-of-range text throws here and is reported by the
 					// catch below.
 					int days=int.Parse(this.TextBoxSROlderThan.Text);
-					int removed=base_ptr.CleanSpyReports(days);	// got int
+					int removed=base_ptr.CleanSpyReports(days);
 					// No separator is added between RemovedEntries and the count.
 					MessageBox.Show(CleanFormGUI.RemovedEntries+removed.ToString(),"GalaxyMaster");
 				}

@@ -4,7 +4,7 @@ using GalaxyMaster.Languages.Kernel;
 namespace GalaxyMaster.GalaxyBaseKernel
 {
 	/// <summary>
-	/// Claass for text messages from the server extracting.
+	/// Class for extracting text messages from the server.
 	/// </summary>
 	public class StringSpyProcessor
 	{
@@ -202,13 +202,12 @@ namespace GalaxyMaster.GalaxyBaseKernel
 			cords.System=(int)GetClosestNum();
 			cords.Place=(int)GetClosestNum();
 						
-			// date:
+			// date: C# evaluates arguments left to right, so the five numbers are read as month,
+			// day, hour, minute and second. The year is always the current one.
 			System.DateTime now=new DateTime(System.DateTime.Now.Year,(int)GetClosestNum(),(int)GetClosestNum(),(int)GetClosestNum(),(int)GetClosestNum(),(int)GetClosestNum());
 			
 			// resources
 			report=new SpyReport();
-			// C# evaluates arguments left to right, so the five numbers are read as month, day,
-			// hour, minute and second. The year is always the current one.
 			report.ScanDate=now;
 			report.Minerals.Metal=GetClosestNum();
 			report.Minerals.Cristal=GetClosestNum();
